@@ -203,7 +203,7 @@ DateTime.UtcNow,methodStart
                     // IsLoaded read from the database again instead of reusing a cache whose load
                     // did not finish.
                     isLoaded = false;
-                    throw ex;
+                    throw;
                 }
 
                 // Set Load Flag Ready for Use
