@@ -100,8 +100,7 @@ namespace MinoTia.EIS.Cache
         if (IWTrace.IsEntryEnabled) IWTrace.Entry(MethodInfo.GetCurrentMethod(), methodStart);
 
       try {
-                Status result = null; 
-                return result; } finally{if (IWTrace.IsExitEnabled) IWTrace.Exit(
+                return null; } finally{if (IWTrace.IsExitEnabled) IWTrace.Exit(
  MethodInfo.GetCurrentMethod(),
 DateTime.UtcNow,methodStart
         );} }
@@ -116,8 +115,7 @@ DateTime.UtcNow,methodStart
         if (IWTrace.IsEntryEnabled) IWTrace.Entry(MethodInfo.GetCurrentMethod(), methodStart);
 
       try {
-                DataType result = null; 
-                return result; } finally{if (IWTrace.IsExitEnabled) IWTrace.Exit(
+                return null; } finally{if (IWTrace.IsExitEnabled) IWTrace.Exit(
  MethodInfo.GetCurrentMethod(),
 DateTime.UtcNow,methodStart
         );} }
