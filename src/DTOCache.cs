@@ -171,11 +171,10 @@ DateTime.UtcNow,methodStart
             {
                 // Create Empty Parameter Collection
                 DTOIdentifierPar DTOPAR = new DTOIdentifierPar();
-                string DTOEMPTY = null;
                 // GetData always gets a parameter set with exactly one row whose identifier is
                 // null. Every loader builds the same set, so each set is read with the same
                 // parameters whether it is loaded alone or with the others.
-                DTOPAR.PARAMETERS.AddPARAMETERSRow(DTOEMPTY);
+                DTOPAR.PARAMETERS.AddPARAMETERSRow(null);
 
                 // Load Cache
                 try
@@ -228,9 +227,8 @@ DateTime.UtcNow,methodStart
             {
                 // Create Empty Parameter Collection
                 DTOIdentifierPar DTOPAR = new DTOIdentifierPar();
-                string DTOEMPTY = null;
                 // This is the same single null-identifier row that LoadCache uses.
-                DTOPAR.PARAMETERS.AddPARAMETERSRow(DTOEMPTY);
+                DTOPAR.PARAMETERS.AddPARAMETERSRow(null);
 
                 // Load Cache
                 domainDS = EIS.DAL.EisDAL.GetData<DTODomain, DTOIdentifierPar>(DTOPAR);
@@ -254,10 +252,9 @@ DateTime.UtcNow,methodStart
             {
                 // Create Empty Parameter Collection
                 DTOIdentifierPar DTOPAR = new DTOIdentifierPar();
-                string DTOEMPTY = null;
                 // Only entityTypeDS is replaced here; the other cached sets keep the values from
                 // their last load.
-                DTOPAR.PARAMETERS.AddPARAMETERSRow(DTOEMPTY);
+                DTOPAR.PARAMETERS.AddPARAMETERSRow(null);
 
                 // Load Cache
                 entityTypeDS = EIS.DAL.EisDAL.GetData<DTOEntityType, DTOIdentifierPar>(DTOPAR);
@@ -281,10 +278,9 @@ DateTime.UtcNow,methodStart
             {
                 // Create Empty Parameter Collection
                 DTOIdentifierPar DTOPAR = new DTOIdentifierPar();
-                string DTOEMPTY = null;
                 // Only traitDS is replaced here; the other cached sets keep the values from their
                 // last load.
-                DTOPAR.PARAMETERS.AddPARAMETERSRow(DTOEMPTY);
+                DTOPAR.PARAMETERS.AddPARAMETERSRow(null);
 
                 // Load Cache
                 traitDS = EIS.DAL.EisDAL.GetData<DTOTrait, DTOIdentifierPar>(DTOPAR);
@@ -308,10 +304,9 @@ DateTime.UtcNow,methodStart
             {
                 // Create Empty Parameter Collection
                 DTOIdentifierPar DTOPAR = new DTOIdentifierPar();
-                string DTOEMPTY = null;
                 // Only traitAssignmentDS is replaced here; the other cached sets keep the values
                 // from their last load.
-                DTOPAR.PARAMETERS.AddPARAMETERSRow(DTOEMPTY);
+                DTOPAR.PARAMETERS.AddPARAMETERSRow(null);
 
                 // Load Cache
                 traitAssignmentDS = EIS.DAL.EisDAL.GetData<DTOTraitAssignment, DTOIdentifierPar>(DTOPAR);
@@ -335,10 +330,9 @@ DateTime.UtcNow,methodStart
             {
                 // Create Empty Parameter Collection
                 DTOIdentifierPar DTOPAR = new DTOIdentifierPar();
-                string DTOEMPTY = null;
                 // Only entityTypeClassifierDS is replaced here; the other cached sets keep the
                 // values from their last load.
-                DTOPAR.PARAMETERS.AddPARAMETERSRow(DTOEMPTY);
+                DTOPAR.PARAMETERS.AddPARAMETERSRow(null);
 
                 // Load Cache
                 entityTypeClassifierDS = EIS.DAL.EisDAL.GetData<DTOEntityTypeClassifier, DTOIdentifierPar>(DTOPAR);
